@@ -17,7 +17,7 @@ public class SpaceCharController : MonoBehaviour {
 	public float incrementLeft = -0.5f;
 	public float incrementBack = -0.5f;
 	public float incrementUp = 0.5f;
-	public float incrementDown = 0.5f;
+	public float incrementDown = -0.5f;
 
 	public float rotateForward = 0.5f;
 	public float rotateBack = -0.5f;
@@ -103,8 +103,8 @@ public class SpaceCharController : MonoBehaviour {
 			rigidbody.AddRelativeForce(incrementLeft, 0, 0, ForceMode.Impulse);
 		}
 		
-		// Jump and Down both add incrementUp or incrementDown along the same positive y; with the
-		// defaults of 0.5 both push upward.
+		// Jump adds incrementUp and Down adds incrementDown along y; with the defaults of 0.5 and
+		// -0.5 Jump pushes upward and Down downward.
 		if (Input.GetButton ("Jump")) {
 			rigidbody.AddRelativeForce(0, incrementUp, 0, ForceMode.Impulse);
 		}
