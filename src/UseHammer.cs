@@ -57,7 +57,7 @@ public class UseHammer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The swing bool is set and cleared almost at once, so the animator sees it only briefly.
+	/// The swing bool stays set for hammerSwingTime, and no second swing starts meanwhile.
 	/// </summary>
 	IEnumerator SwingHammer(){
 		//set animation
@@ -66,7 +66,7 @@ public class UseHammer : MonoBehaviour {
 
 		hammerController.SetBool ("playSwing", true);
 
-		yield return new WaitForSeconds (0);
+		yield return new WaitForSeconds (hammerSwingTime);
 
 		hammerController.SetBool ("playSwing", false);
 

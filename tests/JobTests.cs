@@ -97,7 +97,7 @@ public class JobTests {
 		Assert.Null (GameObject.Find ("droppedHammer(Clone)"));
 		Do ("look hammer", "click", "rclick");
 		Assert.True (useHammer.hammerController.GetBool ("playSwing"));
-		Do ("wait 0.02");
+		Do ("wait 0.5");
 		Assert.False (useHammer.hammerController.GetBool ("playSwing"));
 		Do ("press Drop");
 		Assert.False (useHammer.hammer.activeSelf);
