@@ -95,9 +95,9 @@ public class UseHammer : MonoBehaviour {
 
 		if (col.gameObject.rigidbody != null) {
 
-			// Pushes the hit body outward from its own position with radius 2 and strength
+			// Pushes the hit body outward from the hammer's holder with radius 2 and strength
 			// explosionForce.
-			col.gameObject.rigidbody.AddExplosionForce (explosionForce, col.transform.position, 2);
+			col.gameObject.rigidbody.AddExplosionForce (explosionForce, transform.position, 2);
 		}
 
 		hammerController.SetBool ("hitSomething", false);
