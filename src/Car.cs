@@ -24,10 +24,10 @@ public class Car : MonoBehaviour
         collider = GetComponent<Collider>();
         // FindGameObjectWithTag returns null when no object has the tag, so that player entering
         // would throw.
-        player1 = GameObject.FindGameObjectWithTag("Player1"); ;
-        player2 = GameObject.FindGameObjectWithTag("Player2"); ;
-        player3 = GameObject.FindGameObjectWithTag("Player3"); ;
-        player4 = GameObject.FindGameObjectWithTag("Player4"); ;
+        player1 = GameObject.FindGameObjectWithTag("Player1");
+        player2 = GameObject.FindGameObjectWithTag("Player2");
+        player3 = GameObject.FindGameObjectWithTag("Player3");
+        player4 = GameObject.FindGameObjectWithTag("Player4");
         animator = GetComponent<Animator>();
     }
 
