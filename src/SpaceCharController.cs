@@ -63,9 +63,9 @@ public class SpaceCharController : MonoBehaviour {
         }
 
         // This runs every frame because UseableItemGlow clears its highlight in its own Update.
-        Ray ray2 = new Ray(mainCamera.transform.position, mainCamera.transform.forward);
+        Ray highlightRay = new Ray(mainCamera.transform.position, mainCamera.transform.forward);
         RaycastHit info;
-        if (Physics.Raycast(ray2, out info, distance))
+        if (Physics.Raycast(highlightRay, out info, distance))
         {
             UseableItemGlow ourItem = info.collider.gameObject.GetComponent<UseableItemGlow>();
 
