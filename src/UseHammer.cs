@@ -90,7 +90,7 @@ public class UseHammer : MonoBehaviour {
 			otherObject.ReceivedDamage();
 		}
 
-		// hitSomething is also set and cleared in the same call.
+		// hitSomething is set and cleared in the same call.
 		hammerController.SetBool ("hitSomething", true);
 
 		if (col.gameObject.rigidbody != null) {
